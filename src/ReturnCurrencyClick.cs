@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// A change note the player taps to give back to the customer.
+/// </summary>
+public class ReturnCurrencyClick : MonoBehaviour, IPointerClickHandler
+{
+    [Header("Managers")]
+    public CurrencyManager currencyManager;
+    public GameObject positionObject;
+
+    public double temp1, temp2;
+
+    // Use this for initialization
+    void Start ()
+    {
+		
+	}
+	
+	public void OnPointerClick(PointerEventData eventData)
+    {
+        temp1 = transform.GetComponent<CurrencyValue>().currencyValue;
+        temp2 = CurrencyManager._instance.getReturnCash();
+        Debug.Log(temp2);
+        // A note is taken only when it fits in the change still owed; for example 20 still owed
+        // minus a 5 note leaves 15.
+        if (temp2 >= temp1)
+        {
+            double returnCashAvailableAfterSub = (temp2 - temp1);
+
+            CurrencyManager._instance.returnCashUpdate(returnCashAvailableAfterSub);
+
+            transform.localScale = Vector3.one;
+            SoundManager._instance.pickItemsSound(1);
+            GetComponent<Image>().color = new Color(1, 1, 1);
+            currencyManager.purse.GetComponent<ReturnCurrency>().recieveceMoney(this.gameObject);
+        }
+    }
+}
