@@ -37,22 +37,21 @@ public class Coins:MonoBehaviour {
 		coinsParticles.gameObject.SetActive (true);
 		coinsParticles.Play ();
 		PlayerPrefs.SetInt (GameConstants.totalCoins, totalCoins);
-		EvnotorGSSUtills.logScreen("Coins updated in leaderboard");
+		ConsoliGSSUtills.logScreen("Coins updated in leaderboard");
 		showCoins ();
 	}
 	public void SubtractCoins (int coins)
 	{
 		SoundManager._instance.coinsDeductSound(1);
 		totalCoins = PlayerPrefs.GetInt (GameConstants.totalCoins, 0);
-		// A cost covered by this level's earnings comes only out of earnCoins and leaves the
-		// stored total unchanged; otherwise only the stored total drops.
+		// The stored total always drops; a cost covered by this level's earnings also comes out of
+		// earnCoins.
 		if (coins <= earnCoins) {
 			earnCoins -= coins;
-		}else{
-			totalCoins = totalCoins - coins;
 		}
+		totalCoins = totalCoins - coins;
 		PlayerPrefs.SetInt (GameConstants.totalCoins, totalCoins);
-		EvnotorGSSUtills.logScreen("Coins updated in leaderboard");
+		ConsoliGSSUtills.logScreen("Coins updated in leaderboard");
 		showCoins ();
 	}
 	public void showCoins() {

@@ -38,8 +38,8 @@ public class UI : MonoBehaviour {
 	public void clickOnPauseButton ()
 	{
 		SoundManager._instance.buttonSound (1);
-		EvnotorGSSUtills.logScreen("Pause Button Clicked From Pause Dialogue");
-		EvnotorGSSUtills.showAd(3);
+		ConsoliGSSUtills.logScreen("Pause Button Clicked From Pause Dialogue");
+		ConsoliGSSUtills.showAd(3);
 		pauseDailogue.transform.parent.gameObject.SetActive (true);
 		pauseDailogue.SetActive (true);
 		// The game pauses only after the dialogue has finished scaling in, since the tween would
@@ -65,7 +65,7 @@ public class UI : MonoBehaviour {
 	public void clickOnReplayLevel ()
 	{
 		Time.timeScale = 1;
-		EvnotorGSSUtills.logScreen("Replay Button Clicked From Pause Dialogue");
+		ConsoliGSSUtills.logScreen("Replay Button Clicked From Pause Dialogue");
 		SoundManager._instance.buttonSound (1);
 		SoundManager._instance.popDownSound (1);
 		Application.LoadLevel (1);
@@ -76,8 +76,8 @@ public class UI : MonoBehaviour {
 		Time.timeScale = 1;
 		SoundManager._instance.buttonSound (1);
 		PlayerPrefs.SetInt(GameConstants.shouldLevelScreenActive, 0);
-		EvnotorGSSUtills.logScreen("Home Button Clicked From Pause Dialogue");
-		EvnotorGSSUtills.showAd(1);
+		ConsoliGSSUtills.logScreen("Home Button Clicked From Pause Dialogue");
+		ConsoliGSSUtills.showAd(1);
 		SoundManager._instance.buttonSound (1);
 		Application.LoadLevel (0);
 	}
