@@ -112,6 +112,7 @@ public class Session
 		Image image = shown.GetComponent<Image>();
 		if (text != null && text.enabled) line += " \"" + text.text + "\"";
 		if (image != null && image.enabled && image.sprite != null && image.sprite.name != shown.name) line += " [" + image.sprite.name + "]";
+		if (image != null && image.enabled && image.fillAmount < 1) line += " " + (int)(image.fillAmount * 100) + "%";
 		if (tappable(shown)) line += " (tap)";
 		if (line != shown.name || shown.transform.childCount > 0) output.WriteLine(new string(' ', depth * 2) + line);
 		for (int i = 0; i < shown.transform.childCount; i++) show(shown.transform.GetChild(i).gameObject, depth + 1);

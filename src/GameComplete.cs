@@ -29,9 +29,10 @@ public class GameComplete : MonoBehaviour {
 	public ParticleSystem starsParticles;
 
 	void Start () {
-		
+		ConsoliGSSUtills.rewardedVideoEnded += giveRewardOnVideo;
 	}
 	void OnDestroy () {
+		ConsoliGSSUtills.rewardedVideoEnded -= giveRewardOnVideo;
 	}
 	
 	//IF LEVEL COMPLETED THEN SHOW THIS
@@ -60,7 +61,7 @@ public class GameComplete : MonoBehaviour {
 			starsParticles.gameObject.SetActive (true);
 		});	
 		LeanTween.alpha(blinkingStars[0].GetComponent<RectTransform>(),1,0.3f).setLoopPingPong();
-		EvnotorGSSUtills.logScreen("Level " + gameManager.levelNumber + " of Mode " + gameManager.activeMode + " and Category " + gameManager.categoryNumber +" Completed");
+		ConsoliGSSUtills.logScreen("Level " + gameManager.levelNumber + " of Mode " + gameManager.activeMode + " and Category " + gameManager.categoryNumber +" Completed");
 		// A win clears the consecutive-fail flag, so the video button stays hidden on the next
 		// fail.
 		PlayerPrefs.SetInt("LevelFailedConsegtive",0);
@@ -91,7 +92,7 @@ public class GameComplete : MonoBehaviour {
 		}
 		flagValue =1;
 		PlayerPrefs.SetInt("LevelFailedConsegtive",flagValue);
-		EvnotorGSSUtills.logScreen("Level " + gameManager.levelNumber + " of Mode " + gameManager.activeMode + " and Category " + gameManager.categoryNumber +" failed");
+		ConsoliGSSUtills.logScreen("Level " + gameManager.levelNumber + " of Mode " + gameManager.activeMode + " and Category " + gameManager.categoryNumber +" failed");
 	}
 	//TO COUNT THE TOTAL COINS
 	private IEnumerator countTotalCoins ()
@@ -180,8 +181,8 @@ public class GameComplete : MonoBehaviour {
 		// An ad is shown on every third call; the counter goes 0, 1, 2, then back to 1 after the
 		// ad.
 		if (count == 2) {
-			EvnotorGSSUtills.logScreen("GamePlay Ad Shown");
-			EvnotorGSSUtills.showAd(2);
+			ConsoliGSSUtills.logScreen("GamePlay Ad Shown");
+			ConsoliGSSUtills.showAd(2);
 			count = 0;
 		}
 		count++;
@@ -201,7 +202,7 @@ public class GameComplete : MonoBehaviour {
 	{
 		commonThings ("Home Button Clicked From Game Complete");
 		PlayerPrefs.SetInt(GameConstants.shouldLevelScreenActive, 0);
-		EvnotorGSSUtills.showAd(1);
+		ConsoliGSSUtills.showAd(1);
 		Application.LoadLevel (0);
 	}
 	//IF NEXT BUTTON CLICKED  THEN SET THE VALUES
@@ -223,16 +224,16 @@ public class GameComplete : MonoBehaviour {
 	// VIDEO WATCH  TO UPDATE COINS
 	public void clickOnWatch(){
 		GameConstants.checkForWatchVideo = "GameComplete";
-		EvnotorGSSUtills.logScreen("Rewarded Video Button Pressed from Game Complete Dialogue");
+		ConsoliGSSUtills.logScreen("Rewarded Video Button Pressed from Game Complete Dialogue");
 		SoundManager._instance.buttonSound(1);
-		EvnotorGSSUtills.showRewardedVideo ();
+		ConsoliGSSUtills.showRewardedVideo ();
 	}
 	// VIDEO WATCH TO SKIP LEVEL
 	 public void calickOnSkipLevelWatchVedio(){
-		EvnotorGSSUtills.logScreen("Level Skiped WatchVideo Button Clicked");
+		ConsoliGSSUtills.logScreen("Level Skiped WatchVideo Button Clicked");
 		SoundManager._instance.buttonSound(1);
 		giveRewardOnVideo();
-		EvnotorGSSUtills.showRewardedVideo ();
+		ConsoliGSSUtills.showRewardedVideo ();
 	 }
 	//TO SET COMMON THINGS
 	 public void commonThings( string text)
@@ -240,7 +241,7 @@ public class GameComplete : MonoBehaviour {
 		// Every leaving button restores timeScale first, since stopGame may have frozen it.
 		Time.timeScale = 1;
 		SoundManager._instance.buttonSound(1);
-		EvnotorGSSUtills.logScreen(text);
+		ConsoliGSSUtills.logScreen(text);
 	}
 	// TO GIVE THE REWARD ON VIDEO WATCH
 	public void giveRewardOnVideo ()
@@ -257,7 +258,7 @@ public class GameComplete : MonoBehaviour {
 			totalCoinsText [1].text = coins.ToString ();
 			SoundManager._instance.coinsCountingSound (1);
 			Debug.Log (coins + " are total coins");
-			EvnotorGSSUtills.logScreen ("Coins updated in leaderboard");
+			ConsoliGSSUtills.logScreen ("Coins updated in leaderboard");
 		}
 	}
 }

@@ -138,10 +138,12 @@ public class MainMenu : MonoBehaviour {
 
 	public void clickOnLeaderBoardButton()
 	{
+		ConsoliGSSUtills.showLeaderBoard (GameConstants.leaderBoardId);
 	}
 
 	public void clickOnAchievementButton()
 	{
+		ConsoliGSSUtills.showAchievements ();
 	}
 
 
@@ -250,9 +252,7 @@ public class MainMenu : MonoBehaviour {
 
     private void Update()
     {
-        // GetKey is true on every frame the key is held, so holding Escape repeats the ad call and
-        // the exit slide each frame.
-        if(Input.GetKey(KeyCode.Escape))
+        if(Input.GetKeyDown(KeyCode.Escape))
         {
 			SoundManager._instance.buttonSound (1f);
 			ConsoliGSSUtills.showAd (0);

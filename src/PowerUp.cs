@@ -36,10 +36,11 @@ public class PowerUp : MonoBehaviour {
 	public void refreshTime ()
 	{
 		int coins = PlayerPrefs.GetInt (GameConstants.totalCoins, 0);
-		// With enough coins the text is set but no dialogue opens unless the first-time check
-		// below also triggers.
+		// With enough coins the power-up applies at once; the text is for the first-time dialogue
+		// below.
 		if (costOfRefreshTime <= coins) {
 			dialogue.transform.GetChild(0).GetComponent<Text>().text = "You can refresh the time of customer with this power up by " + costOfRefreshTime.ToString() + " Coins. Do you Want use this?";
+			robotRefreshTime ();
 		} else {
 			dialogue.transform.GetChild(0).GetComponent<Text>().text = "You don't have enough coins. Do you want to get more coins?";
 			powerUpNumber = 3;
@@ -73,6 +74,7 @@ public class PowerUp : MonoBehaviour {
 		int coins = PlayerPrefs.GetInt (GameConstants.totalCoins, 0);
 		if (costOfCandy <= coins) {
 			dialogue.transform.GetChild(0).GetComponent<Text>().text = "You can stop the time of customer with this power up by " + costOfCandy.ToString() + " Coins. Do you Want use this?";
+			candyStopTime ();
 		} else {
 			dialogue.transform.GetChild(0).GetComponent<Text>().text = "You don't have enough coins. Do you want to get more coins?";
 			powerUpNumber = 3;

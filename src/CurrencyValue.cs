@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The value in dollars of one note.
+/// </summary>
+public class CurrencyValue : MonoBehaviour {
+	public int currencyValue;
+}
