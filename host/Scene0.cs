@@ -15,7 +15,6 @@ public static partial class Scenes
 	{
 		SoundManager sounds = node<SoundManager>("SoundManager");
 		sounds.musicSource = node<AudioSource>("Music Source", sounds.gameObject);
-		sounds.musicSource.loop = true;
 		sounds.soundSource = node<AudioSource>("Sound Source", sounds.gameObject);
 		sounds.MaimMenu = new[] { clip("Menu Music") };
 		sounds.LevelSelection = new[] { clip("Level Selection Music") };

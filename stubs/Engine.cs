@@ -148,11 +148,6 @@ namespace UnityEngine
 		{
 			if (routine != null) routine.done = true;
 		}
-
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in Engine.coroutines) if (c.owner == this) c.done = true;
-		}
 	}
 
 	public class YieldInstruction { }

@@ -52,11 +52,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
 		public static Vector3 operator /(Vector3 a, float f) => new Vector3(a.x / f, a.y / f, a.z / f);
-		public static float Distance(Vector3 a, Vector3 b)
-		{
-			Vector3 d = a - b;
-			return (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
-		}
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
 		public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
 	}
@@ -73,7 +68,6 @@ namespace UnityEngine
 		public static Color white => new Color(1, 1, 1);
 		public static Color black => new Color(0, 0, 0);
 		public static Color blue => new Color(0, 0, 1);
-		public static Color clear => new Color(0, 0, 0, 0);
 	}
 
 	public class Sprite : Object { }
@@ -83,8 +77,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1;
-		public bool loop;
 		public bool isPlaying { get; private set; }
 
 		public void Play()
@@ -108,22 +100,19 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, int> values = new Dictionary<string, int>();
 		public void SetInteger(string parameter, int value) => values[parameter] = value;
-		public int GetInteger(string parameter) => values.TryGetValue(parameter, out int v) ? v : 0;
 	}
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
+		public void Play() { }
 	}
 
 	public static class Time
@@ -150,7 +139,6 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out int v) ? v : defaultValue;
 		public static void SetInt(string key, int value) => values[key] = value;
-		public static bool HasKey(string key) => values.ContainsKey(key);
 		public static void DeleteAll() => values.Clear();
 		public static IEnumerable<KeyValuePair<string, int>> all() => values;
 
