@@ -17,7 +17,6 @@ namespace UnityEngine
 		static bool dead(Object o) => o is null || o.destroyed;
 		public static bool operator ==(Object a, Object b) => dead(a) || dead(b) ? dead(a) && dead(b) : ReferenceEquals(a, b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public static implicit operator bool(Object o) => !dead(o);
 		public override bool Equals(object other) => other is Object o ? this == o : other is null && destroyed;
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name;

@@ -15,6 +15,15 @@ public class CheckoutTests
 		Assert.False(SMPOSMachine.Instance.reciept.activeSelf);
 	}
 
+	/// <summary>A cashier level entered with the saved coins, and the card machine's OK tapped.</summary>
+	static Play buyCardMachine(int seed, int coins)
+	{
+		Play play = new Play(seed, (GameConstants.totalCoins, coins));
+		play.enterLevel("Cashier Mode");
+		play.run("click Unlock Card Machine", "wait 0.5", "click Unlock OK", "wait 1");
+		return play;
+	}
+
 	[Fact]
 	public void CashCustomerTakesExactChangeAndLeaves()
 	{
@@ -39,9 +48,7 @@ public class CheckoutTests
 	[Fact]
 	public void CardCustomerPaysThroughTheBoughtMachine()
 	{
-		Play play = new Play(2, (GameConstants.totalCoins, 150));
-		play.enterLevel("Cashier Mode");
-		play.run("click Unlock Card Machine", "wait 0.5", "click Unlock OK", "wait 1");
+		Play play = buyCardMachine(2, 150);
 		Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.unlockCrediteCardMachine));
 		Assert.Equal(50, PlayerPrefs.GetInt(GameConstants.totalCoins));
 		bool paidByCard = false;
@@ -65,9 +72,7 @@ public class CheckoutTests
 	[Fact]
 	public void CardMachineWithTooFewCoinsStaysLocked()
 	{
-		Play play = new Play(1, (GameConstants.totalCoins, 40));
-		play.enterLevel("Cashier Mode");
-		play.run("click Unlock Card Machine", "wait 0.5", "click Unlock OK", "wait 1");
+		buyCardMachine(1, 40);
 		Assert.Equal(0, PlayerPrefs.GetInt(GameConstants.unlockCrediteCardMachine));
 		Assert.Equal(40, PlayerPrefs.GetInt(GameConstants.totalCoins));
 	}
