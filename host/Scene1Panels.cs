@@ -72,7 +72,8 @@ public static partial class Scenes
 			button("Home", shown[i], result.clickOnHome);
 		}
 		button("Next", shown[0], result.clickOnNext);
-		result.WatchVedioButton = button("Watch Video", shown[0], result.clickOnWatch).gameObject;
+		button("Watch Video", shown[0], result.clickOnWatch);
+		result.WatchVedioButton = button("Skip Level", shown[1], result.calickOnSkipLevelWatchVedio).gameObject;
 		result.blinkingStars = new GameObject[] { image("Blinking Star", shown[0], "blinking star").gameObject };
 		result.starImages = new Image[3];
 		for (int i = 0; i < 3; i++)

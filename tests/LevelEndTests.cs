@@ -49,6 +49,10 @@ public class LevelEndTests
 		Assert.False(shown("Level Complete"));
 		Assert.Equal("0/3", Play.find<GameComplete>().customersText[1].text);
 		Assert.Equal(0, PlayerPrefs.GetInt(stars, -1));
+		Assert.False(shown("Skip Level"));
+		play.run("click Replay", "wait 1", "click Play", "wait 187");
+		Assert.True(shown("Skip Level"));
+		Assert.Contains("ad: rewarded video watched", play.run("click Skip Level", "wait 1"));
 		play.run("click Home", "wait 1");
 		Assert.True(shown("Main Menu"));
 		Assert.False(shown("Level Selection"));
