@@ -141,9 +141,10 @@ public class GameBoutiqueManager : MonoBehaviour {
     {
         selectedItemsList.Clear();
         // The upper bound is exclusive, so a customer is offered 2 to 4 picks. A pick that lands
-        // on an item not marked free is skipped, so an order can hold fewer items, even none.
+        // on an item not marked free is skipped, and picking stops once the pool is used up, so an
+        // order can hold fewer items, even none.
         itemsMaximumCanOrder = Random.Range(2, 5);
-        for (int itemNumber = 0; itemNumber < itemsMaximumCanOrder; itemNumber++)
+        for (int itemNumber = 0; itemNumber < itemsMaximumCanOrder && selectedModeItemsList.Count > 0; itemNumber++)
         {
             // randomNumber is a number which is equal or lower than the selected level array counter which hold the items
             randomNumber = Random.Range(0, selectedModeItemsList.Count);
@@ -342,12 +343,12 @@ public class GameBoutiqueManager : MonoBehaviour {
     {
         int totalStars = 0;
         // Example with 5 customers and a target of 3: 2 served gives 0 stars, 3 gives 1, 4 gives 2
-        // and 5 gives 3. A level with a single customer skips the 1 star case.
+        // and 5 gives 3. Serving every customer always gives 3, even when that is the target.
         if (serveCustomers < targetCustomers)
         {
             totalStars = 0;
         }
-        else if (serveCustomers == targetCustomers && totalCustomersOfLevel != 1)
+        else if (serveCustomers == targetCustomers && serveCustomers != totalCustomersOfLevel)
         {
             totalStars = 1;
         }
@@ -427,8 +428,9 @@ public class GameBoutiqueManager : MonoBehaviour {
     public void commonThingsOnRateDialogue(string text)
     {
         // Time has to resume first, or the closing tween would never finish and the result would
-        // never appear.
+        // never appear; a pop-in still running is cancelled so it cannot pause the game again.
         Time.timeScale = 1;
+        LeanTween.cancel(rateDialogue);
         ConsoliGSSUtills.logScreen(text);
         SoundManager._instance.buttonSound(1);
         LeanTween.scale(rateDialogue, new Vector3(0.5f, 0.5f, 0.5f), 0.3f).setOnComplete(() =>

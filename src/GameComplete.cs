@@ -232,7 +232,6 @@ public class GameComplete : MonoBehaviour {
 	 public void calickOnSkipLevelWatchVedio(){
 		ConsoliGSSUtills.logScreen("Level Skiped WatchVideo Button Clicked");
 		SoundManager._instance.buttonSound(1);
-		giveRewardOnVideo();
 		ConsoliGSSUtills.showRewardedVideo ();
 	 }
 	//TO SET COMMON THINGS

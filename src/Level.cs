@@ -85,9 +85,9 @@ public class Level : MonoBehaviour {
 			}
 	
 		text.GetComponent<Text> ().text =  levelNumber.ToString();
-		// This adds a listener on every refresh, so opening the screen several times makes one
-		// click call selectLevel more than once; the isPressed guard in LoadingScreen keeps that
-		// from loading twice.
+		// The listener is removed before it is added, so however often the screen refreshes one
+		// click calls selectLevel once.
+		this.transform.GetComponent<Button> ().onClick.RemoveListener (selectLevel);
 		this.transform.GetComponent<Button> ().onClick.AddListener (selectLevel);
 	}
 

@@ -49,13 +49,13 @@ public class PowerUp : MonoBehaviour {
 			// scaled time.
 			LeanTween.scale(dialogue, new Vector3(1,1,1), 0.3f).setOnComplete (stopGame);
 		}
-		// On the first use the dialogue opens whatever the balance and overwrites powerUpNumber 3
-		// with 1, so the shop is not opened that time.
+		// On the first use the dialogue opens whatever the balance; powerUpNumber stays 3 when coins
+		// are too few, so OK still opens the shop.
 		if (PlayerPrefs.GetInt (GameConstants.isRobotDialogueShown, 0) == 0) 
 		{
 			PlayerPrefs.SetInt (GameConstants.isRobotDialogueShown, 1);
 			dialogue.transform.parent.gameObject.SetActive (true);
-			powerUpNumber = 1;
+			powerUpNumber = costOfRefreshTime <= coins ? 1 : 3;
 			LeanTween.scale(dialogue, new Vector3(1,1,1), 0.3f).setOnComplete (stopGame);
 		}
 		SoundManager._instance.buttonSound (1);
@@ -85,15 +85,17 @@ public class PowerUp : MonoBehaviour {
 			PlayerPrefs.SetInt (GameConstants.isCandyDialogueShown, 1);
 			dialogue.transform.parent.gameObject.SetActive (true);
 			LeanTween.scale(dialogue, new Vector3(1,1,1), 0.3f).setOnComplete (stopGame);
-			powerUpNumber = 2;
+			powerUpNumber = costOfCandy <= coins ? 2 : 3;
 		}
 		SoundManager._instance.buttonSound (1);
 	}
 	public void clickOnOK ()
 	{
 		SoundManager._instance.buttonSound(1);
-		// Time is resumed before the closing tweens so they can run.
+		// Time is resumed before the closing tweens so they can run, and an opening tween still
+		// running is cancelled so it cannot stop the game again.
 		Time.timeScale = 1;
+		LeanTween.cancel (dialogue);
 		if (powerUpNumber == 3) {
 			shop.transform.parent.gameObject.SetActive (true);
 			LeanTween.scale (shop, new Vector3 (1, 1, 1), 0.3f).setOnComplete (stopGame);
@@ -105,6 +107,7 @@ public class PowerUp : MonoBehaviour {
 	public void clickOnNotOk ()
 	{
 		Time.timeScale = 1;
+		LeanTween.cancel (dialogue);
 		LeanTween.scale (dialogue, new Vector3 (0.3f, 0.3f, 0.3f), 0.3f).setOnComplete (runGame);
 	}
 	public void runGame ()
@@ -148,6 +151,7 @@ public class PowerUp : MonoBehaviour {
 	public void clickOnCrossButtonOfShop ()
 	{
 		Time.timeScale = 1;
+		LeanTween.cancel (shop);
 		SoundManager._instance.buttonSound (1);
 		shop.transform.parent.gameObject.SetActive (false);
 		LeanTween.scale(dialogue, new Vector3(0.3f,0.3f,0.3f), 0.3f);

@@ -10,8 +10,8 @@ public class ReturnCurrency : MonoBehaviour
 {
     public static ReturnCurrency _instance;
     /// <summary>
-    /// Held in a field so the note's completion callback can reuse the same duration for its scale
-    /// back to full size.
+    /// Duration of each leg of the latest hand-back; each note's scale back to full size uses the
+    /// duration its own coroutine was given.
     /// </summary>
     private float randomWait;
     void Start()
@@ -75,7 +75,7 @@ public class ReturnCurrency : MonoBehaviour
             // reached its slot.
             LeanTween.move(money.gameObject, money.GetComponent<ReturnCurrencyClick>().positionObject.transform.position, 0.1f).setOnComplete(() =>
             {
-                LeanTween.scale(money, new Vector3(1f, 1f, 1f), randomWait);
+                LeanTween.scale(money, new Vector3(1f, 1f, 1f), wait);
                 money.GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 1f);
             });
         }

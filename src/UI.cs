@@ -121,7 +121,9 @@ public class UI : MonoBehaviour {
 	// SCALE PAUSE DIALOGUE  AT 0.5 POINT
 	private void doOfDialogue ()
 	{
-		// The dialogue shrinks to half size before both it and its parent are hidden.
+		// The dialogue shrinks to half size before both it and its parent are hidden; a scale-in
+		// still running is cancelled so it cannot pause the game again.
+		LeanTween.cancel (pauseDailogue);
 		LeanTween.scale (pauseDailogue, new Vector3 (0.5f, 0.5f, 0.5f), 0.3f).setOnComplete (()=>{
 			pauseDailogue.SetActive (false);
 			pauseDailogue.transform.parent.gameObject.SetActive (false);

@@ -23,7 +23,7 @@ public class UIBtnFunctions : MonoBehaviour,IPointerDownHandler,IPointerUpHandle
 	
 	// Update is called once per frame
 	void Update () {
-		temp = Time.deltaTime - temp * .1f;
+		temp += (Time.deltaTime - temp) * .1f;
 		msc = temp * 1000.0f;
 		fps = 1.0f / temp;
 		

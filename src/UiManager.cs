@@ -69,8 +69,9 @@ public class UiManager : MonoBehaviour
 	public void clickOnPlayButton()
 	{
 		// Time resumes before the shrink tween, which would otherwise stay frozen and never start
-		// the level.
+		// the level; a pop-in still running is cancelled so it cannot pause the game again.
 		Time.timeScale = 1;
+		LeanTween.cancel(targetScreen);
 		SoundManager._instance.buttonSound(1);
 		SoundManager._instance.popUpSound(1);
         LeanTween.scale(targetScreen,new Vector3(0.3f,0.3f,0.3f),0.3f).setOnComplete(()=>

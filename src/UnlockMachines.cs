@@ -77,8 +77,10 @@ public class UnlockMachines : MonoBehaviour {
 			Coins._instance.SubtractCoins (CostOfCreditCardMachine);
 			SoundManager._instance.itemUnlockSound (1f);
 		}
-		// Time runs again before the closing scale starts, so runGame can fire at its end.
+		// Time runs again before the closing scale starts, so runGame can fire at its end; an
+		// opening scale still running is cancelled so it cannot stop the game again.
 		Time.timeScale = 1f;
+		LeanTween.cancel (dialogue);
 		SoundManager._instance.popDownSound (1f);
 		LeanTween.scale (dialogue
 			, new Vector3 (0.3f, 0.3f, 0.3f), 0.3f).setOnComplete(runGame);
@@ -87,6 +89,7 @@ public class UnlockMachines : MonoBehaviour {
 	public void clickOnNotOk()
 	{
 		Time.timeScale = 1f;
+		LeanTween.cancel (dialogue);
 		SoundManager._instance.popDownSound (1f);
 		LeanTween.scale (dialogue
 			, new Vector3 (0.3f, 0.3f, 0.3f), 0.3f).setOnComplete(runGame);

@@ -20,7 +20,8 @@ public class CheckoutTests
 	{
 		Play play = new Play(seed, (GameConstants.totalCoins, coins));
 		play.enterLevel("Cashier Mode");
-		play.run("click Unlock Card Machine", "wait 0.5", "click Unlock OK", "wait 1");
+		play.run("click Unlock Card Machine", "wait 0.1", "click Unlock OK", "wait 1");
+		Assert.Equal(1, Time.timeScale);
 		return play;
 	}
 

@@ -28,10 +28,11 @@ public class LevelEndTests
 		Assert.True(shown("Level Complete"));
 		Assert.Equal(3, starsShown());
 		Assert.Equal(3, PlayerPrefs.GetInt(stars));
-		play.run("click Replay", "wait 1");
+		play.run("click Replay", "wait 0.1");
 		Assert.True(shown("Target Screen"));
 		Assert.Equal(0, Play.find<GameBoutiqueManager>().serveCustomers);
 		play.run("click Play", "wait 1.5");
+		Assert.False(shown("Target Screen"));
 		serveAll(play);
 		play.run("click Next", "wait 1");
 		Assert.True(shown("Baby Counter Levels"));
@@ -63,6 +64,7 @@ public class LevelEndTests
 	[InlineData(3, 3, 5, 1)]
 	[InlineData(4, 3, 5, 2)]
 	[InlineData(5, 3, 5, 3)]
+	[InlineData(3, 3, 3, 3)]
 	[InlineData(0, 1, 1, 0)]
 	[InlineData(1, 1, 1, 3)]
 	public void StarRuleOfServedTargetTotal(int served, int target, int total, int expected)
@@ -125,5 +127,7 @@ public class LevelEndTests
 		play.run("click Watch Video", "wait 1");
 		Assert.Equal(coins + 20, PlayerPrefs.GetInt(GameConstants.totalCoins));
 		Assert.Equal((coins + 20).ToString(), Play.find<GameComplete>().totalCoinsText[0].text);
+		Play.find<GameComplete>().calickOnSkipLevelWatchVedio();
+		Assert.Equal(coins + 40, PlayerPrefs.GetInt(GameConstants.totalCoins));
 	}
 }

@@ -40,12 +40,13 @@ public class ShopTests
 		Play play = new Play();
 		play.enterLevel("Shopping Mode");
 		Customer first = Play.customer();
-		play.run("wait " + (first.time + 2));
 		GameBoutiqueManager game = Play.find<GameBoutiqueManager>();
+		game.selectedModeItemsList.RemoveRange(1, game.selectedModeItemsList.Count - 1);
+		play.run("wait " + (first.time + 2));
 		Assert.Equal(1, game.customerCounter);
 		Assert.Equal(0, game.serveCustomers);
 		Assert.NotSame(first, Play.customer());
-		Assert.NotEmpty(Play.customer().wanted);
+		Assert.Single(Play.customer().wanted);
 	}
 
 	[Fact]
