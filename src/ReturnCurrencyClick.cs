@@ -11,7 +11,7 @@ public class ReturnCurrencyClick : MonoBehaviour, IPointerClickHandler
     public CurrencyManager currencyManager;
     public GameObject positionObject;
 
-    public double temp1, temp2;
+    public double noteValue, cashToReturn;
 
     // Use this for initialization
     void Start ()
@@ -21,16 +21,14 @@ public class ReturnCurrencyClick : MonoBehaviour, IPointerClickHandler
 	
 	public void OnPointerClick(PointerEventData eventData)
     {
-        temp1 = transform.GetComponent<CurrencyValue>().currencyValue;
-        temp2 = CurrencyManager._instance.getReturnCash();
-        Debug.Log(temp2);
+        noteValue = transform.GetComponent<CurrencyValue>().currencyValue;
+        cashToReturn = CurrencyManager._instance.getReturnCash();
+        Debug.Log(cashToReturn);
         // A note is taken only when it fits in the change still owed; for example 20 still owed
         // minus a 5 note leaves 15.
-        if (temp2 >= temp1)
+        if (cashToReturn >= noteValue)
         {
-            double returnCashAvailableAfterSub = (temp2 - temp1);
-
-            CurrencyManager._instance.returnCashUpdate(returnCashAvailableAfterSub);
+            CurrencyManager._instance.returnCashUpdate(cashToReturn - noteValue);
 
             transform.localScale = Vector3.one;
             SoundManager._instance.pickItemsSound(1);
