@@ -45,7 +45,7 @@ public class LevelManager : MonoBehaviour {
 
 		SoundManager._instance. itemUnlockSound (1f);
 		objectToUnlock.GetComponent<Button> ().enabled = true;
-		objectToUnlock.GetComponent<Image>().color = new Color(1,1,1,1);
+		objectToUnlock.GetComponent<Image>().color = Color.white;
 		objectToUnlock.transform.GetChild(1).gameObject.SetActive(false);
 	}
 

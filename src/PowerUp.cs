@@ -47,7 +47,7 @@ public class PowerUp : MonoBehaviour {
 			dialogue.transform.parent.gameObject.SetActive (true);
 			// The game freezes only after the dialogue reaches full size, since tweens run on
 			// scaled time.
-			LeanTween.scale(dialogue, new Vector3(1,1,1), 0.3f).setOnComplete (stopGame);
+			LeanTween.scale(dialogue, Vector3.one, 0.3f).setOnComplete (stopGame);
 		}
 		// On the first use the dialogue opens whatever the balance; powerUpNumber stays 3 when coins
 		// are too few, so OK still opens the shop.
@@ -56,7 +56,7 @@ public class PowerUp : MonoBehaviour {
 			PlayerPrefs.SetInt (GameConstants.isRobotDialogueShown, 1);
 			dialogue.transform.parent.gameObject.SetActive (true);
 			powerUpNumber = costOfRefreshTime <= coins ? 1 : 3;
-			LeanTween.scale(dialogue, new Vector3(1,1,1), 0.3f).setOnComplete (stopGame);
+			LeanTween.scale(dialogue, Vector3.one, 0.3f).setOnComplete (stopGame);
 		}
 		SoundManager._instance.buttonSound (1);
 	}
@@ -79,12 +79,12 @@ public class PowerUp : MonoBehaviour {
 			dialogue.transform.GetChild(0).GetComponent<Text>().text = "You don't have enough coins. Do you want to get more coins?";
 			powerUpNumber = 3;
 			dialogue.transform.parent.gameObject.SetActive (true);
-			LeanTween.scale(dialogue, new Vector3(1,1,1), 0.3f).setOnComplete (stopGame);
+			LeanTween.scale(dialogue, Vector3.one, 0.3f).setOnComplete (stopGame);
 		}
 		if (PlayerPrefs.GetInt (GameConstants.isCandyDialogueShown, 0) == 0) {
 			PlayerPrefs.SetInt (GameConstants.isCandyDialogueShown, 1);
 			dialogue.transform.parent.gameObject.SetActive (true);
-			LeanTween.scale(dialogue, new Vector3(1,1,1), 0.3f).setOnComplete (stopGame);
+			LeanTween.scale(dialogue, Vector3.one, 0.3f).setOnComplete (stopGame);
 			powerUpNumber = costOfCandy <= coins ? 2 : 3;
 		}
 		SoundManager._instance.buttonSound (1);
@@ -98,7 +98,7 @@ public class PowerUp : MonoBehaviour {
 		LeanTween.cancel (dialogue);
 		if (powerUpNumber == 3) {
 			shop.transform.parent.gameObject.SetActive (true);
-			LeanTween.scale (shop, new Vector3 (1, 1, 1), 0.3f).setOnComplete (stopGame);
+			LeanTween.scale (shop, Vector3.one, 0.3f).setOnComplete (stopGame);
 		}
 		// The dialogue shrinks to 0.3 and its parent is then hidden, whether or not the shop
 		// opened.

@@ -46,7 +46,7 @@ public class RecieveRecipt : MonoBehaviour {
         LeanTween.move(recipt, transform.GetChild(1).position, wait);
 
         yield return new WaitForSeconds(wait);
-        LeanTween.rotate(recipt, new Vector3(0, 0, 0), 0.1f);
+        LeanTween.rotate(recipt, Vector3.zero, 0.1f);
 
         // move to end of purse with opacity value is 0 and then after decalring not destroyed set opacity value to 1
         Color opacityOfImage = recipt.GetComponent<UnityEngine.UI.Image>().color;

@@ -59,7 +59,7 @@ public class ReturnCurrency : MonoBehaviour
         LeanTween.move(money, transform.GetChild(1).position, wait);
 
         yield return new WaitForSeconds(wait);
-        LeanTween.rotate(money, new Vector3(0f, 0f, 0f), 0.1f);
+        LeanTween.rotate(money, Vector3.zero, 0.1f);
 
         // A CreditCardClick component marks a card; anything without it must carry a
         // ReturnCurrencyClick with a positionObject.
@@ -75,8 +75,8 @@ public class ReturnCurrency : MonoBehaviour
             // reached its slot.
             LeanTween.move(money.gameObject, money.GetComponent<ReturnCurrencyClick>().positionObject.transform.position, 0.1f).setOnComplete(() =>
             {
-                LeanTween.scale(money, new Vector3(1f, 1f, 1f), wait);
-                money.GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 1f);
+                LeanTween.scale(money, Vector3.one, wait);
+                money.GetComponent<UnityEngine.UI.Image>().color = Color.white;
             });
         }
         // Runs right away, before the 0.1 second return tween completes.

@@ -32,7 +32,7 @@ public class ReturnCurrencyClick : MonoBehaviour, IPointerClickHandler
 
             transform.localScale = Vector3.one;
             SoundManager._instance.pickItemsSound(1);
-            GetComponent<Image>().color = new Color(1, 1, 1);
+            GetComponent<Image>().color = Color.white;
             currencyManager.purse.GetComponent<ReturnCurrency>().recieveceMoney(this.gameObject);
         }
     }

@@ -44,7 +44,7 @@ public class UI : MonoBehaviour {
 		pauseDailogue.SetActive (true);
 		// The game pauses only after the dialogue has finished scaling in, since the tween would
 		// stall at timeScale 0.
-		LeanTween.scale (pauseDailogue, new Vector3 (1, 1, 1), 0.3f).setOnComplete (stopGame);
+		LeanTween.scale (pauseDailogue, Vector3.one, 0.3f).setOnComplete (stopGame);
 		SoundManager._instance.popUpSound (1);
 	}
 

@@ -46,7 +46,7 @@ public class UnlockMachines : MonoBehaviour {
 		// stopGame runs only after the 0.3 s opening scale, so the popup finishes growing before
 		// time stops.
 		LeanTween.scale (dialogue
-			, new Vector3 (1f, 1f, 1f), 0.3f).setOnComplete(stopGame);
+			, Vector3.one, 0.3f).setOnComplete(stopGame);
 		SoundManager._instance.popUpSound (1f);
 		SoundManager._instance.buttonSound (1f);
 	}
