@@ -56,8 +56,7 @@ public class Coins:MonoBehaviour {
 	}
 	public void showCoins() {
 		transform.GetChild (0).GetComponent<Text>().text = earnCoins.ToString();
-		Animation anim = transform.GetChild (1).GetComponent<Animation> ();
-		anim.Play ();
+		transform.GetChild (1).GetComponent<Animation> ().Play ();
 	}
 	private IEnumerator playCoinsSound ()
 	{

@@ -329,10 +329,9 @@ public class GameBoutiqueManager : MonoBehaviour {
         if (totalCustomersOfLevel <= customerCounter)
         {
             Debug.Log("Yes");
-            bool checkCallRate = gameComplete.callRatingDialogue();
             // When the rating dialogue is not shown, the result is decided now; otherwise the
             // dialogue's buttons decide it.
-            if(!checkCallRate)
+            if(!gameComplete.callRatingDialogue())
             {
                 commonThingsOnGameComplete();
             }

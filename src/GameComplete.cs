@@ -90,8 +90,7 @@ public class GameComplete : MonoBehaviour {
 		else{
 			WatchVedioButton.SetActive(false);
 		}
-		flagValue =1;
-		PlayerPrefs.SetInt("LevelFailedConsegtive",flagValue);
+		PlayerPrefs.SetInt("LevelFailedConsegtive",1);
 		ConsoliGSSUtills.logScreen("Level " + gameManager.levelNumber + " of Mode " + gameManager.activeMode + " and Category " + gameManager.categoryNumber +" failed");
 	}
 	//TO COUNT THE TOTAL COINS
@@ -157,9 +156,7 @@ public class GameComplete : MonoBehaviour {
 		if (count == 2)
 		{
 			gameManager.callRateDialogue();
-			count = 0;
-			count++;
-			PlayerPrefs.SetInt(GameConstants.dialogueCounter, count);
+			PlayerPrefs.SetInt(GameConstants.dialogueCounter, 1);
 			return true;
 		}
 		else

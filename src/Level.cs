@@ -39,7 +39,7 @@ public class Level : MonoBehaviour {
 	public void playAnimations()
 	{
 			// making to unlock first level if other wise it's not unlock evenif all levels have unlock or unlock the level which one have remainig 3 star only
-			PlayerPrefs.SetInt (GameConstants.levelNumber+categoryNumber.ToString()+modeNumber.ToString()+(1).ToString(), 1);
+			PlayerPrefs.SetInt (GameConstants.levelNumber+categoryNumber.ToString()+modeNumber.ToString()+"1", 1);
 			// Level 1 of the current category and mode is always marked unlocked before this
 			// check, so the first level can be played even with no saved progress.
 			if (PlayerPrefs.GetInt (GameConstants.levelNumber+categoryNumber.ToString()+modeNumber.ToString()+ levelNumber, 0) == 1) {

@@ -117,8 +117,7 @@ public class PowerUp : MonoBehaviour {
 
 	public void robotRefreshTime ()
 	{
-		Animation anim = transform.GetChild (0).GetComponent<Animation> ();
-		anim.Play ();
+		transform.GetChild (0).GetComponent<Animation> ().Play ();
 		Coins._instance.SubtractCoins (costOfRefreshTime);
 		robot.SetActive (true);
 		SoundManager._instance.timeRefreshSound (1);
@@ -126,8 +125,7 @@ public class PowerUp : MonoBehaviour {
 	}
 	public void candyStopTime ()
 	{
-		Animation anim = transform.GetChild (1).GetComponent<Animation> ();
-		anim.Play ();
+		transform.GetChild (1).GetComponent<Animation> ().Play ();
 		Coins._instance.SubtractCoins (costOfCandy);
 		SoundManager._instance.timeStopSound (1);
 		candy.SetActive (true);

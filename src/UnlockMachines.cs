@@ -38,9 +38,9 @@ public class UnlockMachines : MonoBehaviour {
 		// The popup opens even when coins are too few; only the message changes.
 		if (CostOfCreditCardMachine <= coins) {
 			
-			dialogue.transform.GetChild (2).GetComponent<Text> ().text = "You can be unlocked this machine by <color=yellow>" + (CostOfCreditCardMachine).ToString () + "</color>" + "  Coins. Do you Want to unlock?";
+			dialogue.transform.GetChild (2).GetComponent<Text> ().text = "You can be unlocked this machine by <color=yellow>" + CostOfCreditCardMachine.ToString () + "</color>" + "  Coins. Do you Want to unlock?";
 		} else {
-			dialogue.transform.GetChild (2).GetComponent<Text> ().text = "You can be unlocked this machine by <color=yellow>" + (CostOfCreditCardMachine).ToString () + "</color>" + "  Coins. You don't have enough coins.";
+			dialogue.transform.GetChild (2).GetComponent<Text> ().text = "You can be unlocked this machine by <color=yellow>" + CostOfCreditCardMachine.ToString () + "</color>" + "  Coins. You don't have enough coins.";
 		}
 		dialogue.SetActive (true);
 		// stopGame runs only after the 0.3 s opening scale, so the popup finishes growing before
