@@ -46,8 +46,8 @@ public class Level : MonoBehaviour {
 				text.SetActive (true);
 				// The saved star count is used as a child index, so it must not exceed the number
 				// of children under starParent.
-				int a = PlayerPrefs.GetInt (GameConstants.levelStar+categoryNumber.ToString()+modeNumber.ToString() + levelNumber, 0);
-				for (int i = 0; i < a; i++) {
+				int savedStars = PlayerPrefs.GetInt (GameConstants.levelStar+categoryNumber.ToString()+modeNumber.ToString() + levelNumber, 0);
+				for (int i = 0; i < savedStars; i++) {
 					starParent.transform.GetChild (i).GetComponent<Image> ().sprite = star [0];
 				}
 				glow.SetActive (true);

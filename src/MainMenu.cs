@@ -37,7 +37,7 @@ public class MainMenu : MonoBehaviour {
 	[HeaderAttribute("Other Variables")]
 	public bool toggleSettings;
 
-	public float temp;
+	public float smoothDeltaTime;
 	public float msc;
 	public float fps;
 	public GameObject StatsTextDisplay;

@@ -37,12 +37,12 @@ public class Tutorial : MonoBehaviour {
 		if (position != null) {
 			hand.SetActive (true);
 			hand.transform.position = position.transform.position;
-			startClicking1 (position);
+			startClicking (position);
 		}
 	}
 
 
-	private void startClicking1 (GameObject position)   
+	private void startClicking (GameObject position)   
 	{
 		hand.GetComponent<Image>().sprite = handsImages[0];
 		LeanTween.cancel(dummy);
@@ -56,7 +56,7 @@ public class Tutorial : MonoBehaviour {
 			hand.GetComponent<Image>().sprite = handsImages[1];
 			LeanTween.scale (dummy, Vector3.one, 0.3f).setOnComplete (()=>{
 				// Recursion keeps the tap loop running; cancelling dummy is what stops it.
-				startClicking1 (position);
+				startClicking (position);
 			});
 		});
 	}

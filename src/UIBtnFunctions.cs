@@ -13,7 +13,7 @@ public class UIBtnFunctions : MonoBehaviour,IPointerDownHandler,IPointerUpHandle
 	public bool isLeftButton = false;
 	public Animator anim;
 	public float valueOfScroll;
-	public float temp;
+	public float smoothDeltaTime;
 	public float msc;
 	public float fps ;
 	// Use this for initialization
@@ -23,9 +23,9 @@ public class UIBtnFunctions : MonoBehaviour,IPointerDownHandler,IPointerUpHandle
 	
 	// Update is called once per frame
 	void Update () {
-		temp += (Time.deltaTime - temp) * .1f;
-		msc = temp * 1000.0f;
-		fps = 1.0f / temp;
+		smoothDeltaTime += (Time.deltaTime - smoothDeltaTime) * .1f;
+		msc = smoothDeltaTime * 1000.0f;
+		fps = 1.0f / smoothDeltaTime;
 		
 
 		if (flagRight) {
