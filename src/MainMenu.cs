@@ -104,7 +104,6 @@ public class MainMenu : MonoBehaviour {
         SoundManager._instance. buttonSound (1f);
 		ConsoliGSSUtills.logScreen ("Play Button Pressed");
 		levelSelection.SetActive (true);
-        levelSelection.SetActive(true);
         SoundManager._instance.popDownSound (1f);
         levelSelection.transform.GetChild(0).gameObject.SetActive (true);
         LeanTween.scale (levelSelection.transform.GetChild (0).gameObject, Vector3.one, 0.3f);
